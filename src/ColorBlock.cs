@@ -31,6 +31,13 @@ namespace PixelMix
             myActive = true;
         }
 
+        public ColorBlock(Texture2D image, int ID)
+        {
+            myImage = image;
+            myActive = true;
+            myID = ID;
+        }
+
         public ColorBlock(Texture2D image, Rectangle position)
         {
             myPosition = position;

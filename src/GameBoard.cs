@@ -11,6 +11,7 @@ namespace PixelMix {
 	/// </summary>
 	class GameBoard : SpriteObject {
 		public string lastMadeBlock;
+		public Texture2D[] myImages;
 		List<int> blockIndexArray = new List<int>();
 		List<ColorBlock> currentBlocks = new List<ColorBlock>();
 		List<ColorBlock> selectedBlocks = new List<ColorBlock>();

@@ -60,7 +60,7 @@ namespace PixelMix
         }
 
         /// <summary>
-        /// Moves buttonCounter one step per fresh stick press, clamped to 0..Count-1, then places
+        /// Moves buttonCounter one step per fresh stick or W S / A D press, clamped to 0..Count-1, then places
         /// the cursor on that button or to its left. An empty menuButtons list makes the index
         /// lookup throw.
         /// </summary>
@@ -69,13 +69,13 @@ namespace PixelMix
             if (vertical)
             {
                 //move the cursor up/down
-                if (controller.IsButtonDown(Buttons.LeftThumbstickDown) && previousController.IsButtonUp(Buttons.LeftThumbstickDown))
+                if ((controller.IsButtonDown(Buttons.LeftThumbstickDown) && previousController.IsButtonUp(Buttons.LeftThumbstickDown)) || (keyAction.IsKeyDown(Keys.S) && previousKeyAction.IsKeyUp(Keys.S)))
                 {
                     if (buttonCounter < menuButtons.Count() - 1)
                         buttonCounter++;
                     
                 }
-                else if (controller.IsButtonDown(Buttons.LeftThumbstickUp) && previousController.IsButtonUp(Buttons.LeftThumbstickUp))
+                else if ((controller.IsButtonDown(Buttons.LeftThumbstickUp) && previousController.IsButtonUp(Buttons.LeftThumbstickUp)) || (keyAction.IsKeyDown(Keys.W) && previousKeyAction.IsKeyUp(Keys.W)))
                 {
                     if (buttonCounter != 0)
                         buttonCounter--;
@@ -84,13 +84,13 @@ namespace PixelMix
             }
             else
             {
-                if (controller.IsButtonDown(Buttons.LeftThumbstickRight) && previousController.IsButtonUp(Buttons.LeftThumbstickRight))
+                if ((controller.IsButtonDown(Buttons.LeftThumbstickRight) && previousController.IsButtonUp(Buttons.LeftThumbstickRight)) || (keyAction.IsKeyDown(Keys.D) && previousKeyAction.IsKeyUp(Keys.D)))
                 {
                     if (buttonCounter < menuButtons.Count() - 1)
                         buttonCounter++;
                     
                 }
-                else if (controller.IsButtonDown(Buttons.LeftThumbstickLeft) && previousController.IsButtonUp(Buttons.LeftThumbstickLeft))
+                else if ((controller.IsButtonDown(Buttons.LeftThumbstickLeft) && previousController.IsButtonUp(Buttons.LeftThumbstickLeft)) || (keyAction.IsKeyDown(Keys.A) && previousKeyAction.IsKeyUp(Keys.A)))
                 {
                     if (buttonCounter != 0)
                         buttonCounter--;

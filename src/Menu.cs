@@ -217,19 +217,19 @@ namespace PixelMix
         // true is navigate vertical, false is navigate horizontal
         public void checkButtonPress(bool vertical, KeyboardState keyAction, KeyboardState previousKeyAction, GamePadState controller, GamePadState previousController)
         {
-            // Only the left stick is read, and the keyboard states are not used. Comparing against
-            // the previous state means one push moves the selection one step. Movement stops at
-            // the ends instead of wrapping.
+            // The left stick, or W S (vertical) and A D (horizontal) on the keyboard. Comparing
+            // against the previous state means one push moves the selection one step. Movement
+            // stops at the ends instead of wrapping.
             if (vertical)
             {
                 // Check if pressing up
-                if (controller.IsButtonDown(Buttons.LeftThumbstickUp) && previousController.IsButtonUp(Buttons.LeftThumbstickUp))
+                if ((controller.IsButtonDown(Buttons.LeftThumbstickUp) && previousController.IsButtonUp(Buttons.LeftThumbstickUp)) || (keyAction.IsKeyDown(Keys.W) && previousKeyAction.IsKeyUp(Keys.W)))
                 {
                     if (buttonCounter > 0)
                         buttonCounter -= 1;
 
                 }
-                else if (controller.IsButtonDown(Buttons.LeftThumbstickDown) && previousController.IsButtonUp(Buttons.LeftThumbstickDown))
+                else if ((controller.IsButtonDown(Buttons.LeftThumbstickDown) && previousController.IsButtonUp(Buttons.LeftThumbstickDown)) || (keyAction.IsKeyDown(Keys.S) && previousKeyAction.IsKeyUp(Keys.S)))
                 {
                     if (buttonCounter < myButtons.Count - 1)
                         buttonCounter += 1;
@@ -238,12 +238,12 @@ namespace PixelMix
             else
             {
                 // Check if pressing right
-                if (controller.IsButtonDown(Buttons.LeftThumbstickRight) && previousController.IsButtonUp(Buttons.LeftThumbstickRight))
+                if ((controller.IsButtonDown(Buttons.LeftThumbstickRight) && previousController.IsButtonUp(Buttons.LeftThumbstickRight)) || (keyAction.IsKeyDown(Keys.D) && previousKeyAction.IsKeyUp(Keys.D)))
                 {
                     if (buttonCounter < myButtons.Count - 1)
                         buttonCounter += 1;
                 }
-                else if (controller.IsButtonDown(Buttons.LeftThumbstickLeft) && previousController.IsButtonUp(Buttons.LeftThumbstickLeft))
+                else if ((controller.IsButtonDown(Buttons.LeftThumbstickLeft) && previousController.IsButtonUp(Buttons.LeftThumbstickLeft)) || (keyAction.IsKeyDown(Keys.A) && previousKeyAction.IsKeyUp(Keys.A)))
                 {
                     if (buttonCounter > 0)
                         buttonCounter -= 1;

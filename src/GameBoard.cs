@@ -154,9 +154,9 @@ namespace PixelMix {
 		}
 
 		/// <summary>
-		/// Refills the board with one new random primary cube per entry in blockIndexArray.
-		/// topBlockCoordinates and blockIDs are read at the same index, so both need at least as
-		/// many entries as blockIndexArray. All of these lists are cleared afterwards, so the
+		/// Refills the board with one new random primary cube per entry in blockIndexArray, in the
+		/// slot topBlockCoordinates holds at the same index and with that entry's cell as its ID, so
+		/// accessID % 6 stays its column. All of these lists are cleared afterwards, so the
 		/// refill happens only once per combine.
 		/// </summary>
 		public void updateGameBoard(Texture2D redBlock, Texture2D blueBlock, Texture2D yellowBlock, Texture2D redSelected, Texture2D blueSelected, Texture2D yellowSelected, Texture2D[] itemImages, Cursor cursor) {
@@ -165,17 +165,17 @@ namespace PixelMix {
 					int randomBlock = getRandomNumber();
 					if(randomBlock % 3 == 0) {
 						RedBlock temp = new RedBlock(new Rectangle((int)topBlockCoordinates[i].X, (int)topBlockCoordinates[i].Y,
-								49, 48), redBlock, redSelected, blockIDs[i]);
+								49, 48), redBlock, redSelected, blockIndexArray[i]);
 						currentBlocks.Add(temp);
 					}
 					else if(randomBlock % 3 == 1) {
 						BlueBlock temp = new BlueBlock(new Rectangle((int)topBlockCoordinates[i].X, (int)topBlockCoordinates[i].Y,
-								49, 48), blueBlock, blueSelected, blockIDs[i]);
+								49, 48), blueBlock, blueSelected, blockIndexArray[i]);
 						currentBlocks.Add(temp);
 					}
 					else if(randomBlock % 3 == 2) {
 						YellowBlock temp = new YellowBlock(new Rectangle((int)topBlockCoordinates[i].X, (int)topBlockCoordinates[i].Y,
-								49, 48), yellowBlock, yellowSelected, blockIDs[i]);
+								49, 48), yellowBlock, yellowSelected, blockIndexArray[i]);
 						currentBlocks.Add(temp);
 					}
 				}
@@ -462,28 +462,28 @@ namespace PixelMix {
 					containsYellowBlock = true;
 				}
 			}
-			// Each remaining cube's accessColumns is set to the number of cubes removed from its
-			// column, which is presumably how far it must drop. The outer loop only repeats the
-			// same assignment.
+			// Each remaining cube's accessColumns is set to the number of cubes removed below it in
+			// its column, which is how far it must drop. The outer loop only repeats the same
+			// assignment.
 			for(int i = 0; i < currentBlocks.Count(); i++) {
 				foreach(ColorBlock block in currentBlocks) {
 					if(block.accessID % 6 == 0) {
-						block.accessColumns = row0.Count;
+						block.accessColumns = row0.Count(removed => removed.accessPositionY > block.accessPositionY);
 					}
 					else if(block.accessID % 6 == 1) {
-						block.accessColumns = row1.Count;
+						block.accessColumns = row1.Count(removed => removed.accessPositionY > block.accessPositionY);
 					}
 					else if(block.accessID % 6 == 2) {
-						block.accessColumns = row2.Count;
+						block.accessColumns = row2.Count(removed => removed.accessPositionY > block.accessPositionY);
 					}
 					else if(block.accessID % 6 == 3) {
-						block.accessColumns = row3.Count;
+						block.accessColumns = row3.Count(removed => removed.accessPositionY > block.accessPositionY);
 					}
 					else if(block.accessID % 6 == 4) {
-						block.accessColumns = row4.Count;
+						block.accessColumns = row4.Count(removed => removed.accessPositionY > block.accessPositionY);
 					}
 					else if(block.accessID % 6 == 5) {
-						block.accessColumns = row5.Count;
+						block.accessColumns = row5.Count(removed => removed.accessPositionY > block.accessPositionY);
 					}
 				}
 			}

@@ -150,9 +150,9 @@ namespace PixelMix
             // Runs on every call, so the current song is stopped each time the game over screen is
             // drawn.
             pixelMix.currentSong.Stop();
-            // Being on the last index of currentLevels counts as beating the mode; any other level
-            // index counts as a loss.
-            if (currentLevels.Count() - 1 == pixelMix.levelCounter)
+            // Game1 counts a won level before this shows, so being past the last index of
+            // currentLevels counts as beating the mode; any other level index counts as a loss.
+            if (currentLevels.Count() == pixelMix.levelCounter)
             {
                 spriteBatch.Draw(gameOverBox.accessImage, gameOverBox.accessPosition, Color.White);
                 spriteBatch.DrawString(spriteFont, "Congratulations! You've beaten all\r\nthe levels in this mode!", new Vector2(345, 275), Color.White);

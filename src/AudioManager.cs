@@ -8,8 +8,8 @@ using Microsoft.Xna.Framework.Audio;
 namespace PixelMix
 {
     /// <summary>
-    /// Wraps one SoundEffect and one reusable instance. The static playingSong tracks the music
-    /// shared by all managers.
+    /// Wraps one SoundEffect and one reusable instance. The static playingSong is the instance of
+    /// the music now playing, shared by all managers.
     /// </summary>
     class AudioManager
     {
@@ -43,17 +43,14 @@ namespace PixelMix
         //Plays the song.
         public void playMusic(float volume, bool loop, GameTime gameTime)
         {
-            // This is replaced on every call, so after playback starts playingSong no longer
-            // refers to myInstance.
-            playingSong = mySound.CreateInstance();
-
-            if (playing == false)
+            if (playingSong != myInstance || myInstance.State == SoundState.Stopped)
             {
                 stopCurrentSong(mySound); //Stops the current song which is being played, and proceed to play the new song, if it is a new song.
                 
-                // The clip plays only when nothing is marked as playing. After that, each call
-                // just adds elapsed time.
+                // The clip starts when another song, or none, is playing, or when it was stopped.
+                // After that, each call just adds elapsed time.
                 myInstance.Play();
+                playingSong = myInstance;
 
                 playing = true;
             }
@@ -83,9 +80,6 @@ namespace PixelMix
                 num += 5;
 
             }
-            // The stopped instance is replaced by a fresh, unplayed instance of newSong.
-            playingSong = newSong.CreateInstance();
-            
         }
 
         /// <summary>

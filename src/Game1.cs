@@ -27,13 +27,13 @@ namespace PixelMix
         GamePadState controller, previousController;
 
         // "Controller Check", "Menu", "Playing", "Between Levels" or "Game Over"
-        string gameState = "Controller Check";
-        bool mute = false;
-        bool paused = false;
+        internal string gameState = "Controller Check";
+        internal bool mute = false;
+        internal bool paused = false;
         bool boardFocus = true;
 
         // Menus
-        Menu currentMenu, titleMenu, campaignMenu, optionMenu, controlsMenu;
+        internal Menu currentMenu, titleMenu, campaignMenu, optionMenu, controlsMenu;
         Menu pictureTutorialMenu, actionTutorialMenu, frenzyTutorialMenu;
         Cursor menuCursor;
         Texture2D[] titlePageImages;
@@ -47,22 +47,22 @@ namespace PixelMix
         Texture2D background, timerImage, tutorialBoxImage;
 
         // Play
-        GameBoard gameBoard;
-        Cursor cursor, panelCursor;
-        SidePanel sidePanel;
-        PlayerInfo playerInfo;
-        Timer timer;
+        internal GameBoard gameBoard;
+        internal Cursor cursor, panelCursor;
+        internal SidePanel sidePanel;
+        internal PlayerInfo playerInfo;
+        internal Timer timer;
         SpriteObject laser, gameOverBox;
-        PictureGrid pictureGrid;
-        ActionGrid actionGrid;
-        FrenzyGrid frenzyGrid;
-        List<BlockMeter> blockMeters = new List<BlockMeter>();
-        List<Level> currentLevels = new List<Level>();
+        internal PictureGrid pictureGrid;
+        internal ActionGrid actionGrid;
+        internal FrenzyGrid frenzyGrid;
+        internal List<BlockMeter> blockMeters = new List<BlockMeter>();
+        internal List<Level> currentLevels = new List<Level>();
         string currentListName;
         ColorBlock createdBlock;
 
         // Sound
-        AudioManager titleMusic, gameMusic, selectSound, deselectSound, powerSound;
+        internal AudioManager titleMusic, gameMusic, selectSound, deselectSound, powerSound;
 
         public Game1()
         {
@@ -150,15 +150,23 @@ namespace PixelMix
 
         protected override void Update(GameTime gameTime)
         {
-            keyAction = Keyboard.GetState();
-            controller = GamePad.GetState(PlayerIndex.One);
-            updateGame(gameTime);
-            previousKeyAction = keyAction;
-            previousController = controller;
+            updateGame(gameTime, Keyboard.GetState(), GamePad.GetState(PlayerIndex.One));
             base.Update(gameTime);
         }
 
-        internal void updateGame(GameTime gameTime)
+        /// <summary>
+        /// One frame with the given input.
+        /// </summary>
+        internal void updateGame(GameTime gameTime, KeyboardState keys, GamePadState pad)
+        {
+            keyAction = keys;
+            controller = pad;
+            updateState(gameTime);
+            previousKeyAction = keyAction;
+            previousController = controller;
+        }
+
+        void updateState(GameTime gameTime)
         {
             if (gameState == "Controller Check" || gameState == "Menu")
             {
@@ -276,7 +284,7 @@ namespace PixelMix
             }
         }
 
-        string savePath()
+        internal string savePath()
         {
             return Path.Combine(AppContext.BaseDirectory, currentListName + ".sav");
         }
@@ -284,7 +292,7 @@ namespace PixelMix
         /// <summary>
         /// Starts a level list, where its saved game left off if there is one.
         /// </summary>
-        void startList(string name)
+        internal void startList(string name)
         {
             currentListName = name;
             currentLevels = createLevels(name);
@@ -557,11 +565,12 @@ namespace PixelMix
             Level level = currentLevels[levelCounter];
 
             spriteBatch.Draw(background, new Rectangle(0, 0, 1024, 768), Color.White);
+            // Added time can make the bar longer than its place: the panel and the board cover the rest
+            draw(timer);
             draw(gameBoard);
             gameBoard.drawGameBoard(spriteBatch);
             sidePanel.draw(spriteBatch, spriteFont, blockImages, numberImages, modeIcons, currentLevels, levelCounter);
             draw(boardFocus ? cursor : panelCursor);
-            draw(timer);
             playerInfo.drawInfo(spriteBatch, spriteFont, levelCounter, currentLevels);
             spriteBatch.DrawString(spriteFont, gameBoard.lastMadeBlock, new Vector2(600, 120), Color.White);
 

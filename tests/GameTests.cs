@@ -1,0 +1,90 @@
+using System.Linq;
+using Microsoft.Xna.Framework.Input;
+using PixelMix;
+using Xunit;
+
+public class PlayTests : GameTestBase
+{
+    public PlayTests(GameFixture fixture) : base(fixture) { }
+
+    // Mixes the bottom row until the box with the ID shows, keeping the timer full meanwhile
+    void mixRowsUntil(TutorialLevel level, string ID)
+    {
+        for (int i = 0; i < 100 && level.myTutorialBoxes[level.counter].myID != ID; i++)
+        {
+            game.timer.accessWidth = 380;
+            mixCells(48, 49, 50, 51, 52, 53);
+        }
+        Assert.Equal(ID, level.myTutorialBoxes[level.counter].myID);
+    }
+
+    [Fact]
+    public void TutorialPlaysFromItsFirstBoxToTheEndScreen()
+    {
+        openCampaignEntry(0);
+        Assert.Equal("Playing", game.gameState);
+        TutorialLevel level = (TutorialLevel)game.currentLevels[0];
+
+        press(Keys.Enter);
+        Assert.Equal("createBlock", level.myTutorialBoxes[level.counter].myID);
+        mixCells(0, 1, 2, 3);
+        Assert.Equal("timerStart", level.myTutorialBoxes[level.counter].myID);
+
+        mixRowsUntil(level, "usedPower");
+        Assert.True(SidePanel.numRedBlocks >= 30);
+
+        // Buy red cubes on the side panel at strength 1
+        press(Keys.Tab, Keys.D, Keys.Enter);
+        Assert.NotEqual("usedPower", level.myTutorialBoxes[level.counter].myID);
+        press(Keys.Tab);
+        mixRowsUntil(level, "end");
+
+        press(Keys.Enter);
+        Assert.Equal("Playing", game.gameState);
+        press(Keys.B);
+        Assert.Equal("Game Over", game.gameState);
+        Assert.Equal(game.currentLevels.Count, game.levelCounter);
+        press(Keys.Enter);
+        Assert.Equal("Menu", game.gameState);
+        Assert.Same(game.titleMenu, game.currentMenu);
+    }
+
+    [Fact]
+    public void AnEmptyTimerLosesTheLevelAndEnterReplaysItFromItsStart()
+    {
+        openCampaignEntry(0);
+        press(Keys.Enter);
+        mixCells(0, 1, 2, 3);
+        Assert.Equal(200, game.currentLevels[0].accessTime);
+
+        game.timer.accessWidth = 3;
+        frames(3, 200);
+        Assert.Equal("Game Over", game.gameState);
+        Assert.Equal(0, game.levelCounter);
+
+        press(Keys.Enter);
+        Assert.Equal("Playing", game.gameState);
+        Assert.Equal(380, game.timer.accessWidth);
+        Assert.Equal(0, ((TutorialLevel)game.currentLevels[0]).counter);
+        Assert.Equal(54, game.gameBoard.getCurrentBlocks().Count);
+    }
+
+    [Fact]
+    public void GameMusicPlaysInLevelsAndTheTitleMusicStopsIt()
+    {
+        openCampaignEntry(0);
+        Assert.Equal(Microsoft.Xna.Framework.Audio.SoundState.Playing, SoundStateOf(game.gameMusic));
+        Assert.Equal(Microsoft.Xna.Framework.Audio.SoundState.Stopped, SoundStateOf(game.titleMusic));
+        Assert.Same(game.gameMusic.myInstance, game.currentSong);
+
+        press(Keys.Escape);
+        Assert.Equal(Microsoft.Xna.Framework.Audio.SoundState.Playing, SoundStateOf(game.titleMusic));
+        Assert.Equal(Microsoft.Xna.Framework.Audio.SoundState.Stopped, SoundStateOf(game.gameMusic));
+        Assert.Same(AudioManager.playingSong, game.currentSong);
+    }
+
+    static Microsoft.Xna.Framework.Audio.SoundState SoundStateOf(AudioManager manager)
+    {
+        return manager.myInstance.State;
+    }
+}

@@ -34,7 +34,7 @@ namespace PixelMix
 
         // Menus
         internal Menu currentMenu, titleMenu, campaignMenu, optionMenu, controlsMenu;
-        Menu pictureTutorialMenu, actionTutorialMenu, frenzyTutorialMenu;
+        internal Menu pictureTutorialMenu, actionTutorialMenu, frenzyTutorialMenu;
         Cursor menuCursor;
         Texture2D[] titlePageImages;
         SpriteObject[] titlePageObjects;
@@ -483,14 +483,14 @@ namespace PixelMix
             }
             else if (name == "Picture Mode")
             {
-                levels.Add(new PictureLevel(new int[] { 9, 1, 1, 9, 9, 9, 9, 0, 0, 9,
-                                                        9, 1, 1, 9, 2, 2, 9, 0, 0, 9 }, 300, new TutorialBox[] {
+                levels.Add(new PictureLevel(new int[] { 9, 1, 1, 1, 9, 9, 0, 0, 9, 9,
+                                                        9, 1, 1, 9, 2, 2, 9, 0, 9, 9 }, 300, new TutorialBox[] {
                     tutorialBox("Each colour you make shows one cell of\nthat colour in the picture. Press Enter.", "default"),
                     tutorialBox("The meters tell how many cells of each\ncolour are hidden. Press Enter.", "moveGrid"),
                     tutorialBox("Fill the picture, or press B to finish.", "end") }));
-                levels.Add(new PictureLevel(new int[] { 1, 1, 9, 2, 2, 2, 2, 9, 0, 0,
-                                                        1, 3, 3, 9, 5, 5, 9, 4, 4, 0,
-                                                        9, 3, 9, 9, 6, 6, 9, 9, 4, 9 }, 300));
+                levels.Add(new PictureLevel(new int[] { 1, 1, 9, 2, 2, 9, 0, 0, 9, 9,
+                                                        1, 3, 3, 9, 5, 5, 9, 4, 4, 9,
+                                                        1, 1, 9, 9, 6, 9, 9, 9, 9, 9 }, 400));
             }
             else if (name == "Action Mode")
             {

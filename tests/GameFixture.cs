@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using PixelMix;
@@ -99,5 +100,40 @@ public abstract class GameTestBase
     protected int cellOf(ColorBlock block)
     {
         return (block.accessPositionY - 201) / 51 * 6 + (block.accessPositionX - 593) / 52;
+    }
+
+    // Makes one cube of the colour: a single primary, or a touching chain of the primaries it is mixed from
+    protected void make(System.Type colour)
+    {
+        System.Type[] parts = colour == typeof(OrangeBlock) ? new[] { typeof(RedBlock), typeof(YellowBlock) }
+            : colour == typeof(GreenBlock) ? new[] { typeof(BlueBlock), typeof(YellowBlock) }
+            : colour == typeof(PurpleBlock) ? new[] { typeof(RedBlock), typeof(BlueBlock) }
+            : colour == typeof(BrownBlock) ? new[] { typeof(RedBlock), typeof(YellowBlock), typeof(BlueBlock) }
+            : new[] { colour };
+        int[] chain = chainOf(parts, new int[0]);
+        Assert.NotNull(chain);
+        mixCells(chain);
+    }
+
+    int[] chainOf(System.Type[] parts, int[] chain)
+    {
+        if (chain.Length == parts.Length)
+            return chain;
+        foreach (ColorBlock block in game.gameBoard.getCurrentBlocks().Where(b => b.GetType() == parts[chain.Length]))
+        {
+            int cell = cellOf(block);
+            if (chain.Length == 0 || chain.Any(c => touching(c, cell)))
+            {
+                int[] found = chainOf(parts, chain.Append(cell).ToArray());
+                if (found != null)
+                    return found;
+            }
+        }
+        return null;
+    }
+
+    static bool touching(int a, int b)
+    {
+        return (a / 6 == b / 6 && System.Math.Abs(a - b) == 1) || (a % 6 == b % 6 && System.Math.Abs(a - b) == 6);
     }
 }

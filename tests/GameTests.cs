@@ -34,7 +34,7 @@ public class PlayTests : GameTestBase
         Assert.True(SidePanel.numRedBlocks >= 30);
 
         // Buy red cubes on the side panel at strength 1
-        press(Keys.Tab, Keys.D, Keys.Enter);
+        press(Keys.Tab, Keys.W, Keys.W, Keys.W, Keys.W, Keys.A, Keys.A, Keys.A, Keys.D, Keys.Enter);
         Assert.NotEqual("usedPower", level.myTutorialBoxes[level.counter].myID);
         press(Keys.Tab);
         mixRowsUntil(level, "end");

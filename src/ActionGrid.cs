@@ -84,6 +84,8 @@ namespace PixelMix
 
                     levelStart = false;
 
+                    // Only this level's start positions are kept for its restart
+                    startingPositions.Clear();
                     for (int i = 0; i < colorBlocks.Count(); i++)
                     {
                         startingPositions.Add(new Vector2(colorBlocks[i].accessPositionX, colorBlocks[i].accessPositionY));

@@ -52,7 +52,7 @@ namespace PixelMix
         internal SidePanel sidePanel;
         internal PlayerInfo playerInfo;
         internal Timer timer;
-        SpriteObject laser, gameOverBox;
+        internal SpriteObject laser, gameOverBox;
         internal PictureGrid pictureGrid;
         internal ActionGrid actionGrid;
         internal FrenzyGrid frenzyGrid;
@@ -514,16 +514,16 @@ namespace PixelMix
         }
 
         /// <summary>
-        /// Red, blue and yellow action blocks in turn.
+        /// Red, blue and yellow action blocks in turn, each line of three starting one colour on.
         /// </summary>
         List<ColorBlock> actionBlocks(int count)
         {
             List<ColorBlock> blocks = new List<ColorBlock>();
             for (int i = 0; i < count; i++)
             {
-                if (i % 3 == 0)
+                if ((i + i / 3) % 3 == 0)
                     blocks.Add(new RedBlock(new Rectangle(0, 0, 40, 40), blockImages[0], i));
-                else if (i % 3 == 1)
+                else if ((i + i / 3) % 3 == 1)
                     blocks.Add(new BlueBlock(new Rectangle(0, 0, 40, 40), blockImages[2], i));
                 else
                     blocks.Add(new YellowBlock(new Rectangle(0, 0, 40, 40), blockImages[4], i));

@@ -509,6 +509,8 @@ namespace PixelMix
                     tutorialBox("Press B to finish.", "end") }));
                 levels.Add(new FrenzyLevel(new List<ColorBlock> { new RedBlock(blockImages[0]), new PurpleBlock(blockImages[7]), new YellowBlock(blockImages[4]),
                     new GreenBlock(blockImages[8]), new OrangeBlock(blockImages[6]) }, new List<int> { 8, 8, 8, 8, 8 }, 200));
+                levels.Add(new FrenzyLevel(new List<ColorBlock> { new OrangeBlock(blockImages[6]), new GreenBlock(blockImages[8]), new PurpleBlock(blockImages[7]),
+                    new BrownBlock(blockImages[9]) }, new List<int> { 7, 7, 7, 7 }, 200));
             }
             return levels;
         }

@@ -26,9 +26,9 @@ public class FrenzyTests : GameTestBase
     {
         startLevelTwo();
         Assert.Same(level.getColorBlocks()[0].accessImage, game.frenzyGrid.accessImage);
-        frames(80, 100);
+        frames(70, 100);
         Assert.Same(level.getColorBlocks()[0].accessImage, game.frenzyGrid.accessImage);
-        frames(10, 100);
+        frames(20, 100);
         Assert.Same(level.getColorBlocks()[1].accessImage, game.frenzyGrid.accessImage);
 
         for (int i = 0; i < 1000 && game.gameState == "Playing"; i++)

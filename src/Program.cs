@@ -12,6 +12,7 @@ namespace PixelMix
         {
             try
             {
+                // Not disposed: after a disposed game the crash screen's window cannot start
                 new Game1().Run();
             }
             catch (Exception e)

@@ -14,20 +14,10 @@ public class ActionTests : GameTestBase
         get { return ((ActionLevel)game.currentLevels[game.levelCounter]).getColorBlocks(); }
     }
 
-    void startLevelTwo()
-    {
-        openCampaignEntry(2);
-        press(Keys.Enter);
-        press(Keys.Enter, Keys.Enter, Keys.B, Keys.Enter);
-        Assert.Equal(1, game.levelCounter);
-        Assert.Equal("Playing", game.gameState);
-        frames(1);
-    }
-
     [Fact]
     public void BlocksRiseAndOneReachingTheTopCostsFiftyOfTheTimer()
     {
-        startLevelTwo();
+        startSecondLevel(2);
         int startY = blocks[0].accessPositionY;
         frames(10, 60);
         Assert.Equal(startY - 10, blocks[0].accessPositionY);
@@ -43,7 +33,7 @@ public class ActionTests : GameTestBase
     [Fact]
     public void AMadeCubeDestroysTheFirstBlockOfItsColourOnTheLaser()
     {
-        startLevelTwo();
+        startSecondLevel(2);
         while (!blocks[0].accessPosition.Intersects(game.laser.accessPosition))
             frames(1, 60);
         int width = game.timer.accessWidth;
@@ -75,7 +65,7 @@ public class ActionTests : GameTestBase
     [Fact]
     public void AReplayAfterALossPutsTheBlocksBackWhereTheyStarted()
     {
-        startLevelTwo();
+        startSecondLevel(2);
         for (int i = 0; i < 2000 && game.gameState == "Playing"; i++)
             frames(1, 60);
         Assert.Equal("Game Over", game.gameState);
@@ -90,7 +80,7 @@ public class ActionTests : GameTestBase
     [Fact]
     public void TheUpgradeSlowsTheBlocksForFiveHundredPoints()
     {
-        startLevelTwo();
+        startSecondLevel(2);
         game.playerInfo.changePoints(500);
         press(Keys.Tab, Keys.S, Keys.S, Keys.S, Keys.S, Keys.Enter);
         Assert.Equal(90, ((ActionLevel)game.currentLevels[1]).accessSpeed);

@@ -6,16 +6,6 @@ public class FrenzyTests : GameTestBase
 {
     public FrenzyTests(GameFixture fixture) : base(fixture) { }
 
-    void startLevelTwo()
-    {
-        openCampaignEntry(3);
-        press(Keys.Enter);
-        press(Keys.Enter, Keys.Enter, Keys.B, Keys.Enter);
-        Assert.Equal(1, game.levelCounter);
-        Assert.Equal("Playing", game.gameState);
-        frames(1);
-    }
-
     FrenzyLevel level
     {
         get { return (FrenzyLevel)game.currentLevels[game.levelCounter]; }
@@ -24,7 +14,7 @@ public class FrenzyTests : GameTestBase
     [Fact]
     public void TheGridShowsEachRequestForItsSecondsAndTheLastOneWinsTheLevel()
     {
-        startLevelTwo();
+        startSecondLevel(3);
         Assert.Same(level.getColorBlocks()[0].accessImage, game.frenzyGrid.accessImage);
         frames(70, 100);
         Assert.Same(level.getColorBlocks()[0].accessImage, game.frenzyGrid.accessImage);
@@ -42,7 +32,7 @@ public class FrenzyTests : GameTestBase
     [Fact]
     public void TheColourAskedForAddsTimeAndPointsAndAnotherTakesTime()
     {
-        startLevelTwo();
+        startSecondLevel(3);
         int width = game.timer.accessWidth;
         make(typeof(RedBlock));
         Assert.Equal(25, game.playerInfo.getPoints());
@@ -71,7 +61,7 @@ public class FrenzyTests : GameTestBase
     [Fact]
     public void TheUpgradeSlowsTheTimerForFiveHundredPoints()
     {
-        startLevelTwo();
+        startSecondLevel(3);
         game.playerInfo.changePoints(500);
         press(Keys.Tab, Keys.S, Keys.S, Keys.S, Keys.S, Keys.Enter);
         Assert.Equal(15, game.timer.accessDelay);

@@ -77,6 +77,20 @@ public abstract class GameTestBase
         press(Keys.Enter);
     }
 
+    /// <summary>
+    /// Opens the mode at the Campaign Screen's entry, finishes its first level's boxes with B and
+    /// starts its second level.
+    /// </summary>
+    protected void startSecondLevel(int index)
+    {
+        openCampaignEntry(index);
+        press(Keys.Enter);
+        press(Keys.Enter, Keys.Enter, Keys.B, Keys.Enter);
+        Assert.Equal(1, game.levelCounter);
+        Assert.Equal("Playing", game.gameState);
+        frames(1);
+    }
+
     protected void moveCursorTo(int cell)
     {
         game.cursor.accessPosition = new Rectangle(593 + 52 * (cell % 6), 201 + 51 * (cell / 6), 49, 48);

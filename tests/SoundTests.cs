@@ -38,9 +38,7 @@ public class SoundTests : GameTestBase
     [Fact]
     public void PFreezesTheLevelAndPausesTheMusicUntilPressedAgain()
     {
-        openCampaignEntry(3);
-        press(Keys.Enter);
-        press(Keys.Enter, Keys.Enter, Keys.B, Keys.Enter);
+        startSecondLevel(3);
         frames(10, 100);
         int width = game.timer.accessWidth;
         int seconds = game.frenzyGrid.timeCounter;

@@ -117,7 +117,6 @@ namespace PixelMix
             panelCursor = new Cursor(new Rectangle(0, 0, 49, 48), load("cursor"));
             sidePanel = new SidePanel(new Rectangle(420, 50, 160, 660), load("sidePanel"));
             playerInfo = new PlayerInfo(new Vector2(20, 15));
-            timer = new Timer(new Rectangle(20, 45, 380, 20), timerImage);
             laser = new SpriteObject(new Rectangle(20, 290, 380, 8), load("laser"));
             gameOverBox = new SpriteObject(new Rectangle(320, 250, 440, 120), load("gameOverBox"));
             pictureGrid = new PictureGrid(new Rectangle(20, 80, 241, 145), load("grid"));
@@ -295,7 +294,6 @@ namespace PixelMix
         internal void startList(string name)
         {
             currentListName = name;
-            currentLevels = createLevels(name);
             levelCounter = 0;
             playerInfo = new PlayerInfo(new Vector2(20, 15));
 
@@ -331,7 +329,6 @@ namespace PixelMix
             actionGrid.levelRestart = retry && level is ActionLevel;
             frenzyGrid.reset();
             frenzyGrid.levelStart = true;
-            level.counter = 0;
             level.inTutorial = level.myTutorialBoxes != null && level.myTutorialBoxes.Length != 0;
             foreach (BlockMeter meter in blockMeters)
                 meter.accessWidth = 0;

@@ -154,28 +154,29 @@ namespace PixelMix {
 		}
 
 		/// <summary>
-		/// Refills the board with one new random primary cube per entry in blockIndexArray, in the
-		/// slot topBlockCoordinates holds at the same index and with that entry's cell as its ID, so
-		/// accessID % 6 stays its column. All of these lists are cleared afterwards, so the
-		/// refill happens only once per combine.
+		/// Refills the board with one new random primary cube per slot recorded in
+		/// topBlockCoordinates: in that slot's column, in the next cell down from the top counting
+		/// the slots recorded before it there (whichever way each cube was selected), with that
+		/// cell as its ID. All of these lists are cleared afterwards, so the refill happens only
+		/// once per combine.
 		/// </summary>
 		public void updateGameBoard(Texture2D redBlock, Texture2D blueBlock, Texture2D yellowBlock, Texture2D redSelected, Texture2D blueSelected, Texture2D yellowSelected, Texture2D[] itemImages, Cursor cursor) {
 			List<ColorBlock> tempBlocks = new List<ColorBlock>();
-				for(int i = 0; i < blockIndexArray.Count; i++) {
+				for(int i = 0; i < topBlockCoordinates.Count; i++) {
+					int row = topBlockCoordinates.Take(i).Count(slot => slot.X == topBlockCoordinates[i].X);
+					Rectangle cell = new Rectangle((int)topBlockCoordinates[i].X, accessPosition.Y + 3 + 51 * row, 49, 48);
+					int cellID = row * 6 + (cell.X - accessPosition.X - 3) / 52;
 					int randomBlock = getRandomNumber();
 					if(randomBlock % 3 == 0) {
-						RedBlock temp = new RedBlock(new Rectangle((int)topBlockCoordinates[i].X, (int)topBlockCoordinates[i].Y,
-								49, 48), redBlock, redSelected, blockIndexArray[i]);
+						RedBlock temp = new RedBlock(cell, redBlock, redSelected, cellID);
 						currentBlocks.Add(temp);
 					}
 					else if(randomBlock % 3 == 1) {
-						BlueBlock temp = new BlueBlock(new Rectangle((int)topBlockCoordinates[i].X, (int)topBlockCoordinates[i].Y,
-								49, 48), blueBlock, blueSelected, blockIndexArray[i]);
+						BlueBlock temp = new BlueBlock(cell, blueBlock, blueSelected, cellID);
 						currentBlocks.Add(temp);
 					}
 					else if(randomBlock % 3 == 2) {
-						YellowBlock temp = new YellowBlock(new Rectangle((int)topBlockCoordinates[i].X, (int)topBlockCoordinates[i].Y,
-								49, 48), yellowBlock, yellowSelected, blockIndexArray[i]);
+						YellowBlock temp = new YellowBlock(cell, yellowBlock, yellowSelected, cellID);
 						currentBlocks.Add(temp);
 					}
 				}
@@ -486,6 +487,10 @@ namespace PixelMix {
 						block.accessColumns = row5.Count(removed => removed.accessPositionY > block.accessPositionY);
 					}
 				}
+			}
+			// A cube that falls takes the ID of the cell it lands in
+			foreach(ColorBlock block in currentBlocks) {
+				block.accessID += 6 * block.accessColumns;
 			}
 			selectedBlocks.Clear();
 			row0.Clear(); row1.Clear(); row2.Clear(); 

@@ -361,7 +361,8 @@ namespace PixelMix
 
         /// <summary>
         /// With G held, marks every current block whose ID is in the neighbour list as selected;
-        /// IDs with no matching block are ignored.
+        /// IDs with no matching block are ignored. Each newly selected block's refill slot is
+        /// recorded in blockCoordinates as Cursor.selectBlocks records a picked block.
         /// </summary>
         public void selectAdjacentBlocks(List<ColorBlock> currentBlocks, int moveCounter, Microsoft.Xna.Framework.Input.KeyboardState keyAction, List<Vector2> blockCoordinates)
         {
@@ -371,9 +372,11 @@ namespace PixelMix
                 {
                     for (int j = 0; j < currentBlocks.Count; j++)
                     {
-                        if (adjacentID[i] == currentBlocks[j].accessID)
+                        if (adjacentID[i] == currentBlocks[j].accessID && !currentBlocks[j].accessSelected)
                         {
                             currentBlocks[j].accessSelected = true;
+                            int columnX = 593 + 52 * (adjacentID[i] % 6);
+                            blockCoordinates.Add(new Vector2(columnX, 150 + 51 * (blockCoordinates.Count(slot => slot.X == columnX) + 1)));
                         }
                     }
                 }

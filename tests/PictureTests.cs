@@ -1,4 +1,5 @@
 using System.Linq;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using PixelMix;
 using Xunit;
@@ -77,13 +78,28 @@ public class PictureTests : GameTestBase
     }
 
     [Fact]
-    public void HoldingGSelectsTheNeighboursOfTheCubeUnderTheCursor()
+    public void HoldingGSelectsTheNeighboursOfTheCubeUnderTheCursorAndMixingThemRefillsTheBoard()
     {
         openCampaignEntry(1);
         press(Keys.Enter);
-        moveCursorTo(8);
-        game.updateGame(new Microsoft.Xna.Framework.GameTime(), new KeyboardState(Keys.G), new GamePadState());
-        game.updateGame(new Microsoft.Xna.Framework.GameTime(), new KeyboardState(Keys.G), new GamePadState());
+        holdGAt(8);
         Assert.Equal(new[] { 2, 7, 9, 14 }, game.gameBoard.getCurrentBlocks().Where(b => b.accessSelected).Select(cellOf).OrderBy(c => c));
+        press(Keys.E);
+        frames(60);
+
+        // After the falls and refills of that mix, the cube at 8 fell to 14 and 8 holds a refill
+        holdGAt(14);
+        Assert.Equal(new[] { 8, 13, 15, 20 }, game.gameBoard.getCurrentBlocks().Where(b => b.accessSelected).Select(cellOf).OrderBy(c => c));
+        press(Keys.E);
+        frames(60);
+        Assert.Equal(Enumerable.Range(0, 54).Select(c => new Point(593 + 52 * (c % 6), 201 + 51 * (c / 6))),
+            game.gameBoard.getCurrentBlocks().Select(b => b.accessPosition.Location).OrderBy(p => p.Y).ThenBy(p => p.X));
+    }
+
+    void holdGAt(int cell)
+    {
+        moveCursorTo(cell);
+        game.updateGame(new GameTime(), new KeyboardState(Keys.G), new GamePadState());
+        game.updateGame(new GameTime(), new KeyboardState(Keys.G), new GamePadState());
     }
 }

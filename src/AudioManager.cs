@@ -62,6 +62,8 @@ namespace PixelMix
                 milliseconds = 0;
                 if (loop)
                 {
+                    // Play does nothing on an instance that is still playing, so it is stopped first.
+                    myInstance.Stop();
                     myInstance.Play();
                 }
                 else

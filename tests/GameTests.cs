@@ -81,6 +81,12 @@ public class PlayTests : GameTestBase
         Assert.Equal(Microsoft.Xna.Framework.Audio.SoundState.Playing, SoundStateOf(game.titleMusic));
         Assert.Equal(Microsoft.Xna.Framework.Audio.SoundState.Stopped, SoundStateOf(game.gameMusic));
         Assert.Same(AudioManager.playingSong, game.currentSong);
+
+        // A looping song starts again a little before its end, so it still plays after that end
+        System.Threading.Thread.Sleep(2000);
+        frames(3, 990);
+        System.Threading.Thread.Sleep(1500);
+        Assert.Equal(Microsoft.Xna.Framework.Audio.SoundState.Playing, SoundStateOf(game.titleMusic));
     }
 
     static Microsoft.Xna.Framework.Audio.SoundState SoundStateOf(AudioManager manager)

@@ -239,11 +239,13 @@ namespace PixelMix
 
         /// <summary>
         /// Advances counter when the current step's condition is met: a fresh Enter or Y press for
-        /// message steps, four selected blocks, or SidePanel.numRedBlocks thresholds. Nothing here
-        /// stops counter from passing the last box.
+        /// message steps, four selected blocks, or SidePanel.numRedBlocks thresholds. counter stops
+        /// at the last box, which only checkTerminalCase finishes.
         /// </summary>
         public void displayUpdate(KeyboardState keyAction, KeyboardState previousKeyAction, GamePadState controller, GamePadState previousController, GameBoard gameBoard, SidePanel actionPanel)
         {
+            if (counter == myTutorialBoxes.Count() - 1)
+                return;
 
             if (myTutorialBoxes[counter].myID.Equals("default") || myTutorialBoxes[counter].myID.Equals("pause") || myTutorialBoxes[counter].myID.Equals("moveGrid") || myTutorialBoxes[counter].myID.Equals("pauseLevel") || myTutorialBoxes[counter].myID.Equals("stopBlocks"))
             {

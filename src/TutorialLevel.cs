@@ -89,13 +89,15 @@ namespace PixelMix
 
         /// <summary>
         /// Text steps move on when Enter or Y is newly pressed, not held. Practice steps move on
-        /// from the shared red-block count or from four selected blocks. Nothing here stops counter
-        /// going past the last box, which is why checkTerminalCase only acts on the last box.
+        /// from the shared red-block count or from four selected blocks. counter stops at the last
+        /// box, which only checkTerminalCase finishes.
         /// </summary>
         public void displayUpdate(Microsoft.Xna.Framework.Input.KeyboardState keyAction, Microsoft.Xna.Framework.Input.KeyboardState previousKeyAction,
                                   Microsoft.Xna.Framework.Input.GamePadState controller, Microsoft.Xna.Framework.Input.GamePadState previousController, 
                                   GameBoard gameBoard, SidePanel actionPanel)
         {
+            if (counter == myTutorialBoxes.Count() - 1)
+                return;
             if (myTutorialBoxes[counter].myID == "default" || myTutorialBoxes[counter].myID == "pause" || myTutorialBoxes[counter].myID == "moveGrid")
             {
                 // Comparing with the previous frame's state makes one press advance exactly one

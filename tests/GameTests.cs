@@ -50,6 +50,21 @@ public class PlayTests : GameTestBase
     }
 
     [Fact]
+    public void EnterOnALastMessageBoxKeepsItShownUntilBFinishesIt()
+    {
+        KeyboardState enter = new KeyboardState(Keys.Enter), none = new KeyboardState();
+        GamePadState pad = new GamePadState();
+        TutorialLevel tutorial = new TutorialLevel(new System.Collections.Generic.List<TutorialBox> { new TutorialBox(new Microsoft.Xna.Framework.Rectangle(), null, "", "default") }, 200);
+        Level level = new Level(300, new[] { new TutorialBox(new Microsoft.Xna.Framework.Rectangle(), null, "", "pause") });
+
+        tutorial.displayUpdate(enter, none, pad, pad, game.gameBoard, game.sidePanel);
+        level.displayUpdate(enter, none, pad, pad, game.gameBoard, game.sidePanel);
+        Assert.Equal(0, tutorial.counter);
+        Assert.Equal(0, level.counter);
+        Assert.True(level.checkTerminalCase(new KeyboardState(Keys.B), none, pad, pad));
+    }
+
+    [Fact]
     public void AnEmptyTimerLosesTheLevelAndEnterReplaysItFromItsStart()
     {
         openCampaignEntry(0);

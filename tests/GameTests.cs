@@ -1,4 +1,6 @@
 using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using PixelMix;
 using Xunit;
@@ -76,6 +78,21 @@ public class PlayTests : GameTestBase
         frames(3, 200);
         Assert.Equal("Game Over", game.gameState);
         Assert.Equal(0, game.levelCounter);
+
+        // The list's only level is lost, so the screen's first line is the short loss message
+        SpriteFont font = game.Content.Load<SpriteFont>("Images//Arial");
+        RenderTarget2D target = new RenderTarget2D(game.GraphicsDevice, 1024, 768);
+        SpriteBatch batch = new SpriteBatch(game.GraphicsDevice);
+        game.GraphicsDevice.SetRenderTarget(target);
+        batch.Begin();
+        game.playerInfo.gameOver(batch, font, game.levelCounter, game.gameOverBox, game, game.currentLevels);
+        batch.End();
+        game.GraphicsDevice.SetRenderTarget(null);
+        int width = (int)font.MeasureString("Oh no! You've lost!").X;
+        Color[] line = new Color[300 * font.LineSpacing];
+        target.GetData(0, new Rectangle(345, 275, 300, font.LineSpacing), line, 0, line.Length);
+        Assert.Contains(Color.White, line.Where((pixel, i) => i % 300 < width));
+        Assert.DoesNotContain(Color.White, line.Where((pixel, i) => i % 300 > width + 5));
 
         press(Keys.Enter);
         Assert.Equal("Playing", game.gameState);

@@ -149,12 +149,12 @@ namespace PixelMix
 
         public void rotate(GameTime gameTime, SpriteBatch spriteBatch)
         {
-            // The origin is half the rectangle size, e.g. 64x32 gives (32, 16); integer division
+            // The origin is half the texture size, e.g. 64x32 gives (32, 16); integer division
             // drops the half pixel on odd sizes.
             Vector2 ImageCenter = new Vector2();
 
-            ImageCenter.X = accessWidth / 2;
-            ImageCenter.Y = accessHeight / 2;
+            ImageCenter.X = accessImage.Width / 2;
+            ImageCenter.Y = accessImage.Height / 2;
 
             // Turns at one radian per second of game time, so the speed does not depend on frame
             // rate.
@@ -169,9 +169,9 @@ namespace PixelMix
             //keep the angle inside the circle so it doesnt overfloweverytime
             RotationAngle = RotationAngle % circle;
 
-            //draw rotated around the image center at the sprite's position
+            //draw rotated around the image center at the sprite's position and size
 
-            spriteBatch.Draw(accessImage, new Vector2(accessPositionX, accessPositionY), null, Color.White, RotationAngle, ImageCenter, 1f, SpriteEffects.None, 0f);
+            spriteBatch.Draw(accessImage, accessPosition, null, Color.White, RotationAngle, ImageCenter, SpriteEffects.None, 0f);
         }
 
 

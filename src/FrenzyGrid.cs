@@ -42,10 +42,10 @@ namespace PixelMix
                     if (!checkTerminalCase(numBlocksNeeded) && timeCounter < numBlocksNeeded[orderCounter])
                     {
                         accessImage = blockList[orderCounter].accessImage;
-                        accumulatedSeconds += gameTime.ElapsedGameTime.Milliseconds;
 
                         if (!inTutorial)
                         {
+                            accumulatedSeconds += gameTime.ElapsedGameTime.Milliseconds;
                             if (accumulatedSeconds > 1000)
                             {
                                 timeCounter++;

@@ -96,10 +96,9 @@ namespace PixelMix
                     launchBlock = false;
                 }
 
-                // Fires only on frames whose millisecond part is exactly 0 or 500, so a frame that
-                // misses those values skips a tick. After four ticks, about two seconds, the next
-                // block is launched.
-                if (gameTime.TotalGameTime.Milliseconds % 500 == 0)
+                // Fires on the frame that passes a whole 0 or 500 milliseconds. After four ticks,
+                // about two seconds, the next block is launched.
+                if (gameTime.TotalGameTime.TotalMilliseconds % 500 < gameTime.ElapsedGameTime.TotalMilliseconds)
                 {
                     timeCounter++;
 

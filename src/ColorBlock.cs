@@ -142,10 +142,10 @@ namespace PixelMix
         }
 
         /// <summary>
-        /// Despite the name, this is the number of selected blocks under this one in its column,
-        /// which sets how far it falls.
+        /// The number of selected blocks under this one in its column, which sets how far it
+        /// falls.
         /// </summary>
-        public int accessColumns
+        public int accessNumBlocksSelectedInCol
         {
             get
             {
@@ -176,7 +176,7 @@ namespace PixelMix
             else
             {
                 // Reset here so the next fall starts from zero; calling again after this starts a
-                // new drop only if accessColumns is set again.
+                // new drop only if accessNumBlocksSelectedInCol is set again.
                 fallingCounter = 0;
                 numBlocksSelectedInCol = 0;
                 falling = false;

@@ -28,12 +28,12 @@ namespace PixelMix {
 		public int numBlue = 0; public int numRed = 0;  public int numYellow = 0; public int numOrange = 0; 
 		public int numPurple = 0; public int numGreen = 0; public int numBrown = 0; public bool levelStarted = true;
 		/// <summary>
-		/// Despite their names, row0 to row5 collect the selected cubes by column (accessID % 6).
+		/// column0 to column5 collect the selected cubes by column (accessID % 6).
 		/// They are filled and cleared within a single combineSelectedBlocks call.
 		/// </summary>
-		List<ColorBlock> row0 = new List<ColorBlock>(); List<ColorBlock> row1 = new List<ColorBlock>();
-		List<ColorBlock> row2 = new List<ColorBlock>(); List<ColorBlock> row3 = new List<ColorBlock>(); 
-		List<ColorBlock> row4 = new List<ColorBlock>(); List<ColorBlock> row5 = new List<ColorBlock>();  
+		List<ColorBlock> column0 = new List<ColorBlock>(); List<ColorBlock> column1 = new List<ColorBlock>();
+		List<ColorBlock> column2 = new List<ColorBlock>(); List<ColorBlock> column3 = new List<ColorBlock>(); 
+		List<ColorBlock> column4 = new List<ColorBlock>(); List<ColorBlock> column5 = new List<ColorBlock>();  
 		/// <summary>
 		/// colorBlocks and colorTypes are parallel: index i of one names the cube type at index i
 		/// of the other.
@@ -420,22 +420,22 @@ namespace PixelMix {
 				blockIDs.Add(selectedBlocks[i].accessID);
 				currentBlocks.Remove(selectedBlocks[i]);
 				if(selectedBlocks[i].accessID % 6 == 0) {
-					row0.Add(selectedBlocks[i]);
+					column0.Add(selectedBlocks[i]);
 				}
 				else if(selectedBlocks[i].accessID % 6 == 1) {
-					row1.Add(selectedBlocks[i]);
+					column1.Add(selectedBlocks[i]);
 				}
 				else if(selectedBlocks[i].accessID % 6 == 2) {
-					row2.Add(selectedBlocks[i]);
+					column2.Add(selectedBlocks[i]);
 				}
 				else if(selectedBlocks[i].accessID % 6 == 3) {
-					row3.Add(selectedBlocks[i]);
+					column3.Add(selectedBlocks[i]);
 				}
 				else if(selectedBlocks[i].accessID % 6 == 4) {
-					row4.Add(selectedBlocks[i]);
+					column4.Add(selectedBlocks[i]);
 				}
 				else if(selectedBlocks[i].accessID % 6 == 5) {
-					row5.Add(selectedBlocks[i]);
+					column5.Add(selectedBlocks[i]);
 				}
 				// For each selected cube, a 1x1 probe steps up from its top-left corner 45 px at a
 				// time, nine times. This reaches every row above it, and any remaining cube it
@@ -463,38 +463,38 @@ namespace PixelMix {
 					containsYellowBlock = true;
 				}
 			}
-			// Each remaining cube's accessColumns is set to the number of cubes removed below it in
+			// Each remaining cube's accessNumBlocksSelectedInCol is set to the number of cubes removed below it in
 			// its column, which is how far it must drop. The outer loop only repeats the same
 			// assignment.
 			for(int i = 0; i < currentBlocks.Count(); i++) {
 				foreach(ColorBlock block in currentBlocks) {
 					if(block.accessID % 6 == 0) {
-						block.accessColumns = row0.Count(removed => removed.accessPositionY > block.accessPositionY);
+						block.accessNumBlocksSelectedInCol = column0.Count(removed => removed.accessPositionY > block.accessPositionY);
 					}
 					else if(block.accessID % 6 == 1) {
-						block.accessColumns = row1.Count(removed => removed.accessPositionY > block.accessPositionY);
+						block.accessNumBlocksSelectedInCol = column1.Count(removed => removed.accessPositionY > block.accessPositionY);
 					}
 					else if(block.accessID % 6 == 2) {
-						block.accessColumns = row2.Count(removed => removed.accessPositionY > block.accessPositionY);
+						block.accessNumBlocksSelectedInCol = column2.Count(removed => removed.accessPositionY > block.accessPositionY);
 					}
 					else if(block.accessID % 6 == 3) {
-						block.accessColumns = row3.Count(removed => removed.accessPositionY > block.accessPositionY);
+						block.accessNumBlocksSelectedInCol = column3.Count(removed => removed.accessPositionY > block.accessPositionY);
 					}
 					else if(block.accessID % 6 == 4) {
-						block.accessColumns = row4.Count(removed => removed.accessPositionY > block.accessPositionY);
+						block.accessNumBlocksSelectedInCol = column4.Count(removed => removed.accessPositionY > block.accessPositionY);
 					}
 					else if(block.accessID % 6 == 5) {
-						block.accessColumns = row5.Count(removed => removed.accessPositionY > block.accessPositionY);
+						block.accessNumBlocksSelectedInCol = column5.Count(removed => removed.accessPositionY > block.accessPositionY);
 					}
 				}
 			}
 			// A cube that falls takes the ID of the cell it lands in
 			foreach(ColorBlock block in currentBlocks) {
-				block.accessID += 6 * block.accessColumns;
+				block.accessID += 6 * block.accessNumBlocksSelectedInCol;
 			}
 			selectedBlocks.Clear();
-			row0.Clear(); row1.Clear(); row2.Clear(); 
-			row3.Clear(); row4.Clear(); row5.Clear();
+			column0.Clear(); column1.Clear(); column2.Clear(); 
+			column3.Clear(); column4.Clear(); column5.Clear();
 			// Mixing rule. A single primary colour gives the same colour back. Two primaries give
 			// purple (blue + red), orange (red + yellow) or green (blue + yellow). All three
 			// primaries fall to the brown branch, as does any selection containing no primary

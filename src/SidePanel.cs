@@ -23,8 +23,7 @@ namespace PixelMix
         public static int numYellowBlocks = 0;//This variable stores the number of yellow blocks that are required to be placed down
 
         /// <summary>
-        /// Point cost of the mode upgrade at cursor index 4. The draw code prints a fixed 500
-        /// rather than reading this field, so the two must be changed together.
+        /// Point cost of the mode upgrade at cursor index 4, which the draw code prints.
         /// </summary>
         public int pointsNeeded = 500; //variable used to store various points related to the various bonus modes
         /// <summary>
@@ -176,17 +175,17 @@ namespace PixelMix
                     // is picked by the runtime level type. If the level is none of the three
                     // types, the slot stays empty.
                     spriteBatch.Draw(modeIcons[0], new Rectangle(accessPositionX + 58, accessPositionY + 550, 49, 48), Color.White);
-                    spriteBatch.DrawString(spriteFont, "Cost: " + 500, new Vector2((accessPositionX + 40), (accessPositionY + 603)), Color.White);
+                    spriteBatch.DrawString(spriteFont, "Cost: " + pointsNeeded, new Vector2((accessPositionX + 40), (accessPositionY + 603)), Color.White);
                 }
                 else if (currentLevel[levelCounter] is ActionLevel)
                 {
                     spriteBatch.Draw(modeIcons[1], new Rectangle(accessPositionX + 58, accessPositionY + 550, 49, 48), Color.White);
-                    spriteBatch.DrawString(spriteFont, "Cost: " + 500, new Vector2((accessPositionX + 40), (accessPositionY + 603)), Color.White);
+                    spriteBatch.DrawString(spriteFont, "Cost: " + pointsNeeded, new Vector2((accessPositionX + 40), (accessPositionY + 603)), Color.White);
                 }
                 else if (currentLevel[levelCounter] is FrenzyLevel)
                 {
                     spriteBatch.Draw(modeIcons[2], new Rectangle(accessPositionX + 58, accessPositionY + 550, 49, 48), Color.White);
-                    spriteBatch.DrawString(spriteFont, "Cost: " + 500, new Vector2((accessPositionX + 40), (accessPositionY + 603)), Color.White);
+                    spriteBatch.DrawString(spriteFont, "Cost: " + pointsNeeded, new Vector2((accessPositionX + 40), (accessPositionY + 603)), Color.White);
                 }
                 
             }
@@ -277,7 +276,6 @@ namespace PixelMix
                     {
                         // Assumes currentLevel is non-empty and levelCounter is in range. With an
                         // empty list this indexing throws.
-                        PictureLevel tempLevel = (PictureLevel)currentLevel[levelCounter];
                         // A new Random is created on each activation, not shared between calls.
                         Random ran = new Random();
 
@@ -319,8 +317,6 @@ namespace PixelMix
                     }
                     else if (currentLevel[levelCounter] is FrenzyLevel)
                     {
-                        FrenzyLevel tempLevel = (FrenzyLevel)currentLevel[levelCounter];
-
                         if (playerInfo.getPoints() >= pointsNeeded)
                         {
                             playerInfo.changePoints(-pointsNeeded);
@@ -444,10 +440,6 @@ namespace PixelMix
         //6 blocks are converted for every modePowerStrength that the player chooses; meaning there are a total of 18 blocks replaced by red blocks if the player were to choose strength 3
         public void createBlocks(ColorBlock blockType, List<ColorBlock> currentBlocks, PlayerInfo playerInfo, Texture2D[] blockImages)
         {
-            // holder is never read.
-            List<Vector2> holder = new List<Vector2>(); //Holds a list of vectors that represents the positions of the blocks that are on the grid
-            List<int> blockIndexes = new List<int>(); //Holds the indexes of the blocks that will be changed to another type
-
             // Picks are drawn independently, so the same position can be chosen more than once in
             // one purchase.
             Random randomize = new Random();
@@ -461,7 +453,6 @@ namespace PixelMix
                     // currentBlocks must be non-empty, because Random.Next(0) returns 0 and the
                     // indexing then throws.
                     int blockIndex = randomize.Next(currentBlocks.Count);
-                    blockIndexes.Add(blockIndex);
 
                     //Switches out the blocks with blocks of the selected type
                     if (blockType is RedBlock)

@@ -456,9 +456,7 @@ namespace PixelMix
         /// </summary>
         public List<int> getAdjacentBlockIDArray()
         {
-            List<int> retList = new List<int>();
-            retList = adjacentBlockArray;
-            return retList;
+            return adjacentBlockArray;
         }
         /// <summary>
         /// Returns the Y of the first block under the cursor, or 100 when none is there.

@@ -45,7 +45,7 @@ namespace PixelMix
             return this.myColorBlocks;
         }      
         
-        public List<int> getNumBlocksNeeeded()
+        public List<int> getNumBlocksNeeded()
         {
             return this.myNumBlocksNeeded;
         }

@@ -408,9 +408,9 @@ namespace PixelMix
             {
                 FrenzyLevel frenzyLevel = (FrenzyLevel)level;
                 if (createdBlock != null)
-                    frenzyGrid.checkBlock(createdBlock, frenzyLevel.getColorBlocks(), frenzyLevel.getNumBlocksNeeeded(), playerInfo, timer);
-                frenzyGrid.updateGrid(frenzyLevel.getColorBlocks(), frenzyLevel.getNumBlocksNeeeded(), gameTime, frenzyLevel.inTutorial);
-                won = frenzyGrid.checkTerminalCase(frenzyLevel.getNumBlocksNeeeded());
+                    frenzyGrid.checkBlock(createdBlock, frenzyLevel.getColorBlocks(), frenzyLevel.getNumBlocksNeeded(), playerInfo, timer);
+                frenzyGrid.updateGrid(frenzyLevel.getColorBlocks(), frenzyLevel.getNumBlocksNeeded(), gameTime, frenzyLevel.inTutorial);
+                won = frenzyGrid.checkTerminalCase(frenzyLevel.getNumBlocksNeeded());
             }
 
             // The tutorial boxes

@@ -28,7 +28,7 @@ namespace PixelMix
         {
             // Needs the Arial font in the content folder; if that load fails too, this screen
             // cannot show anything.
-            font = Content.Load<SpriteFont>("Images//Arial");
+            font = Content.Load<SpriteFont>("Images/Arial");
             spriteBatch = new SpriteBatch(GraphicsDevice);
         }
 

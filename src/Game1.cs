@@ -75,7 +75,7 @@ namespace PixelMix
         protected override void LoadContent()
         {
             spriteBatch = new SpriteBatch(GraphicsDevice);
-            spriteFont = Content.Load<SpriteFont>("Images//Arial");
+            spriteFont = Content.Load<SpriteFont>("Images/Arial");
 
             blockImages = new Texture2D[] { load("red"), load("redSelected"), load("blue"), load("blueSelected"), load("yellow"),
                 load("yellowSelected"), load("orange"), load("purple"), load("green"), load("brown") };

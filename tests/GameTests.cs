@@ -80,7 +80,7 @@ public class PlayTests : GameTestBase
         Assert.Equal(0, game.levelCounter);
 
         // The list's only level is lost, so the screen's first line is the short loss message
-        SpriteFont font = game.Content.Load<SpriteFont>("Images//Arial");
+        SpriteFont font = game.Content.Load<SpriteFont>("Images/Arial");
         RenderTarget2D target = new RenderTarget2D(game.GraphicsDevice, 1024, 768);
         SpriteBatch batch = new SpriteBatch(game.GraphicsDevice);
         game.GraphicsDevice.SetRenderTarget(target);

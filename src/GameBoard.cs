@@ -463,9 +463,9 @@ namespace PixelMix {
 					containsYellowBlock = true;
 				}
 			}
-			// Each remaining cube's accessNumBlocksSelectedInCol is set to the number of cubes removed below it in
-			// its column, which is how far it must drop. The outer loop only repeats the same
-			// assignment.
+			// Each remaining cube's accessNumBlocksSelectedInCol is set to the number of cubes
+			// removed below it in its column, which is how far it must drop. The outer loop only
+			// repeats the same assignment.
 			for(int i = 0; i < currentBlocks.Count(); i++) {
 				foreach(ColorBlock block in currentBlocks) {
 					if(block.accessID % 6 == 0) {
